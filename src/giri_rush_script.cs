@@ -1,0 +1,77 @@
+using UnityEngine;
+
+[System.Serializable]
+public class giri_rush_script : MonoBehaviour {
+	public GameObject[] enemy_obj;
+	
+	public float enemy_timer;
+	public int giri_count;
+	
+	
+	public giri_rush_script()
+	{
+	}
+
+	public virtual void Start()
+	{
+	
+	}
+	
+	public virtual void Update()
+	{
+		if( (gameObject.GetComponent(typeof(speed_control_script)) as speed_control_script).game_speed > 0 && (gameObject.GetComponent(typeof(car_rush_script)) as car_rush_script).rush_mode == 0 )
+		{
+			this.enemy_timer -= Time.deltaTime;
+			
+			if(this.enemy_timer < 0)
+			{
+				
+				int random_num = -4;
+				
+				
+				// More giri_count shrinks the offset, widening the pool of enemies; below 3
+				// nothing spawns.
+				if(this.giri_count < 3)
+				{
+					random_num = -4;
+				}
+				else if(this.giri_count >= 3 && this.giri_count < 5)
+				{
+					random_num = -3;
+				}
+				else if(this.giri_count >= 5 && this.giri_count < 8)
+				{
+					random_num = -2;
+				}
+				else if(this.giri_count >= 8 && this.giri_count < 12)
+				{
+					random_num = -1;
+				}
+				else if(this.giri_count >= 12)
+				{
+					random_num = 0;
+				}
+				
+				if(random_num > -4 )
+				{
+					
+					// With offset -2 and 6 prefabs the index is 0 to 3, so later array entries
+					// unlock last.
+					int my_random_num = Random.Range(0, enemy_obj.Length+random_num);
+					
+					Instantiate(enemy_obj[my_random_num],new Vector3(29,2,Random.Range(0,4)*3-6),transform.rotation);
+					
+					
+				}
+				
+				// The upper bound scales with game_speed; below about 0.53 it drops under 1.6.
+				enemy_timer = Random.Range (1.6f, 3.0f * (gameObject.GetComponent(typeof(speed_control_script)) as speed_control_script).game_speed );
+				
+				
+			}
+		
+		}
+	
+	}
+	public virtual void Main(){}
+}

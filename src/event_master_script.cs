@@ -53,6 +53,11 @@ public class event_master_script : MonoBehaviour
 	public float ed_timer = (float)16;
 	public AudioClip end_sound;
 	
+	public virtual void Start ()
+	{
+		EventStart ();
+	}
+	
 	public virtual void Update ()
 	{
 		if (event_number == 3) {

@@ -6,7 +6,7 @@ using Boo.Lang.Runtime;
 [Serializable]
 public class new_car_script : MonoBehaviour
 {
-	public Array all_cars_array;
+	public UnityScript.Lang.Array all_cars_array;
 
 	public int max_car_number;
 
@@ -14,7 +14,7 @@ public class new_car_script : MonoBehaviour
 
 	public new_car_script()
 	{
-		this.all_cars_array = new Array();
+		this.all_cars_array = new UnityScript.Lang.Array();
 	}
 
 	public virtual void Start()

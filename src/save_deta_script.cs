@@ -6,13 +6,13 @@ using Boo.Lang.Runtime;
 [Serializable]
 public class save_deta_script : MonoBehaviour
 {
-	public Array all_cars_array;
+	public UnityScript.Lang.Array all_cars_array;
 
 	public int max_car_number;
 
 	public save_deta_script()
 	{
-		this.all_cars_array = new Array();
+		this.all_cars_array = new UnityScript.Lang.Array();
 	}
 
 	public virtual void Start()

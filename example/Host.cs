@@ -61,7 +61,7 @@ public class Host
 		KeyCode key;
 		if (words[0] == "wait" && float.TryParse(argument, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
 			Wait(seconds);
-		else if (words[0] == "key" && Enum.TryParse(argument, out key))
+		else if (words[0] == "key" && Enum.TryParse(argument, out key) && Enum.IsDefined(typeof(KeyCode), key))
 			Press(key);
 		else if (words[0] == "key")
 			output.WriteLine("unknown key: " + argument);

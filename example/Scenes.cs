@@ -13,6 +13,7 @@ public static class Scenes
 	public static void Build(string name)
 	{
 		prefabs = Obj("prefabs", 0, 0, 0);
+		digitPrefab = null;
 		prefabs.active = false;
 		switch (name)
 		{
@@ -111,12 +112,12 @@ public static class Scenes
 	static td_clip_manager Manager(GameObject go)
 	{
 		var manager = go.AddComponent<td_clip_manager>();
-		manager.has_crips = go.GetComponentsInChildren();
+		manager.has_crips = ClipChildren(go);
 		manager.now_plaing_clip = manager.has_crips[0];
 		return manager;
 	}
 
-	static GameObject[] GetComponentsInChildren(this GameObject go)
+	static GameObject[] ClipChildren(GameObject go)
 	{
 		return Engine.AllObjects.Where(o => o.transform.parent == go.transform && o.GetComponent<td_animation_clip>() != null).ToArray();
 	}
@@ -126,7 +127,7 @@ public static class Scenes
 	/// <summary>A number display of digits cells drawn from the number sheet (cell 15 is blank).</summary>
 	static td_numberfont_manager Number(string name, float x, float y, float z, int digits, GameObject parent = null)
 	{
-		if (digitPrefab == null || !digitPrefab)
+		if (digitPrefab == null)
 		{
 			digitPrefab = Prefab("number_font");
 			digitPrefab.AddComponent<Renderer>();

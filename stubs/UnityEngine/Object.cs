@@ -33,7 +33,7 @@ namespace UnityEngine
 		/// original point at their clones. The clone is a root named name(Clone).</summary>
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject source = original as GameObject ?? ((Component)original).gameObject;
+			var source = (GameObject)original;
 			var map = new Dictionary<object, object>();
 			var pairs = new List<KeyValuePair<Component, Component>>();
 			GameObject clone = CloneTree(source, null, map, pairs);
@@ -48,8 +48,6 @@ namespace UnityEngine
 						field.SetValue(pair.Value, MapValue(field.GetValue(pair.Key), map));
 				}
 			}
-			if (original is Component)
-				return (Object)map[original];
 			return clone;
 		}
 

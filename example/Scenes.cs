@@ -159,7 +159,7 @@ public static class Scenes
 		GameObject master = Obj("master", 0, 0, 0);
 		var title = master.AddComponent<title_script>();
 		master.AddComponent<save_deta_script>().max_car_number = 32;
-		title.rogo_obj = Obj("logo", -7.89f, 2, 0);
+		title.rogo_obj = Obj("logo", -7.889f, 2, 0);
 		title.rogo_obj.AddComponent<title_move_script>().move_speed = 4;
 		title.keroko_obj = Obj("keroko", -12, -2, 0);
 		title.keroko_obj.AddComponent<title_keroko_script>().move_speed = 3;

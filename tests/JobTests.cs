@@ -25,6 +25,12 @@ public class JobTests
 		Assert.Equal("title", Application.loadedLevelName);
 		host.Wait(0.6f);
 		Assert.Equal("main_title", Application.loadedLevelName);
+
+		host = Play.Load("title");
+		host.Wait(3.2f);
+		Assert.Equal(4.11f, Play.Position("logo").x, 2);
+		host.Wait(0.5f);
+		Assert.Equal(4.11f, Play.Position("logo").x, 2);
 	}
 
 	[Fact]
@@ -230,6 +236,11 @@ public class JobTests
 		host.Wait(0.2f);
 		Assert.Equal(start + car.rigidbody.velocity.x * 0.2f, car.transform.position.x, 2);
 
+		Play.Master_<giri_rush_script>().giri_count = 12;
+		Play.Master_<giri_rush_script>().enemy_timer = 0;
+		host.Step();
+		Assert.Single(Enumerable.Range(14, 4).SelectMany(n => Play.Clones("enemy_" + n)));
+
 		var team = Play.Master_<team_rush_script>();
 		Play.Master_<speed_control_script>().ChangeGameSpeed(2.3f, "OVER");
 		team.enemy_timer = 1;
@@ -243,7 +254,6 @@ public class JobTests
 		Assert.InRange(cars.mode_timer, 9, 10);
 		Assert.Single(Play.Clones("enemy_12"));
 
-		Play.Master_<giri_rush_script>().giri_count = 12;
 		Play.Master_<fancar_rush_script>().all_dmage_count = 0;
 		Play.Master_<speed_control_script>().distance_value = 150;
 		host.Step();
@@ -277,7 +287,11 @@ public class JobTests
 		Play.Master_<coke_rush_script>().coke_timer = 0;
 		Play.Master_<item_rush_script>().enabled = true;
 		Play.Master_<item_rush_script>().item_timer = 0;
+		Play.Master_<coaqu_rush_script>().enabled = true;
+		Play.Master_<coaqu_rush_script>().coke_count = 5;
+		Play.Master_<coaqu_rush_script>().enemy_timer = 0;
 		host.Step();
+		Assert.Single(Play.Clones("enemy_18"));
 		Assert.Equal(29, Play.Clones("item_coke").Single().transform.position.x, 1);
 		Assert.Single(Play.Clones("item_aque").Concat(Play.Clones("item_spri")));
 		Play.Spawn("enemy_32", new Vector3(20, 2, -6));
@@ -347,6 +361,7 @@ public class JobTests
 		speed.ChangeGameSpeed(1, "ADD");
 		float distance = speed.distance_value;
 		host.Step();
+		Assert.Equal(2, Play.Get<td_animation_clip>("road_pointer/pointer_run").frame_speed);
 		Assert.Equal(Mathf.Round((distance - 1.3889f * 0.02f * 2) * 100) / 100, speed.distance_value, 3);
 		Assert.Equal(speed.distance_value + "ｍ", speed.distance_counter.text);
 		Assert.Equal((int)speed.distance_value, Play.Get<td_numberfont_manager>("dist_count_text").number_value);

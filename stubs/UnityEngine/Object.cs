@@ -218,7 +218,6 @@ namespace UnityEngine
 		public string tag
 		{
 			get { return gameObject.tag; }
-			set { gameObject.tag = value; }
 		}
 
 		public Transform transform { get { return gameObject.transform; } }
@@ -261,7 +260,6 @@ namespace UnityEngine
 		public Quaternion rotation
 		{
 			get { return new Quaternion(eulerAngles); }
-			set { eulerAngles = value.eulerAngles; }
 		}
 
 		internal Vector3 lossyScale

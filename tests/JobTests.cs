@@ -210,6 +210,8 @@ public class JobTests
 		host.Wait(0.6f);
 		Assert.Equal(3, Play.Player.transform.position.z);
 		Assert.Equal(x + 1.5f - 0.5f * 0.64f, Play.Player.transform.position.x, 2);
+		host.Execute("key DownArrow");
+		Assert.False(Play.Get<player_move_script>("player_chara").moving);
 		host.Wait(0.3f);
 		host.Execute("swipe down");
 		host.Wait(0.6f);
@@ -484,6 +486,8 @@ public class JobTests
 		Play.Get<td_clip_manager>("player_chara").ActionAnimeClip("chara_clip_blink", "test");
 		host.Wait(0.12f);
 		Assert.False(Host.FindAny("player_chara/chara_clip_blink").renderer.enabled);
+		host.Wait(0.1f);
+		Assert.True(Host.FindAny("player_chara/chara_clip_blink").renderer.enabled);
 		host.Wait(1.5f);
 		Assert.Equal("chara_clip_run", Play.Clip("player_chara"));
 
@@ -530,8 +534,8 @@ public class JobTests
 		GameObject sign = Play.Clones("start_sign").Single();
 		host.Wait(0.4f);
 		Assert.Equal(48, sign.transform.position.x);
-		host.Wait(0.5f);
-		Assert.True(sign.transform.position.x < 48);
+		host.Wait(1.1f);
+		Assert.InRange(sign.transform.position.x, 0, 6);
 
 		GameObject pop = Play.Spawn("hit_effect_2", new Vector3(0, 20, 0));
 		GameObject sound = Play.Spawn("get_effect", new Vector3(0, 20, 0));

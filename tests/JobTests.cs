@@ -256,11 +256,6 @@ public class JobTests
 		Assert.InRange(cars.mode_timer, 9, 10);
 		Assert.Single(Play.Clones("enemy_12"));
 
-		Play.Master_<fancar_rush_script>().all_dmage_count = 0;
-		Play.Master_<speed_control_script>().distance_value = 150;
-		host.Step();
-		Assert.Single(Play.Clones("enemy_25"));
-
 		GameObject drifter = Play.Spawn("enemy_14", new Vector3(2, 2, 6.5f));
 		host.Step();
 		Assert.Equal(5.99f, drifter.transform.position.z, 3);

@@ -29,7 +29,7 @@ namespace UnityEngine
 
 		internal Material() { }
 
-		public Material(Material source)
+		internal Material(Material source)
 		{
 			mainTexture = source.mainTexture;
 			mainTextureOffset = source.mainTextureOffset;
@@ -43,8 +43,8 @@ namespace UnityEngine
 		public bool enabled = true;
 		Material ownMaterial = new Material();
 
-		public Material material { get { return ownMaterial; } set { ownMaterial = value; } }
-		public Material sharedMaterial { get { return ownMaterial; } set { ownMaterial = value; } }
+		public Material material { get { return ownMaterial; } }
+		public Material sharedMaterial { get { return ownMaterial; } }
 	}
 
 	public class AudioClip : Object
@@ -71,15 +71,14 @@ namespace UnityEngine
 		public string text = "";
 	}
 
+	/// <summary>A camera ray: from its origin along +z.</summary>
 	public struct Ray
 	{
 		public Vector3 origin;
-		public Vector3 direction;
 
-		public Ray(Vector3 origin, Vector3 direction)
+		public Ray(Vector3 origin)
 		{
 			this.origin = origin;
-			this.direction = direction;
 		}
 	}
 
@@ -103,7 +102,7 @@ namespace UnityEngine
 		public Ray ViewportPointToRay(Vector3 position)
 		{
 			Vector3 origin = transform.position + new Vector3((position.x - 0.5f) * 2 * HalfWidth, (position.y - 0.5f) * 2 * orthographicSize, 0);
-			return new Ray(origin, new Vector3(0, 0, 1));
+			return new Ray(origin);
 		}
 
 		public Vector3 WorldToScreenPoint(Vector3 position)
@@ -230,30 +229,16 @@ namespace UnityEngine
 		{
 			hit = new RaycastHit();
 			float nearest = float.MaxValue;
+			Vector3 o = ray.origin;
 			foreach (Collider collider in ActiveColliders())
 			{
 				Vector3 min, max;
-				if (!collider.GetBounds(out min, out max))
+				if (!collider.GetBounds(out min, out max) || o.x < min.x || o.x > max.x || o.y < min.y || o.y > max.y || max.z < o.z)
 					continue;
-				float enter = 0, exit = float.MaxValue;
-				float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
-				float[] lo = { min.x, min.y, min.z }, hi = { max.x, max.y, max.z };
-				bool crosses = true;
-				for (int axis = 0; axis < 3 && crosses; axis++)
+				float distance = Math.Max(0, min.z - o.z);
+				if (distance < nearest)
 				{
-					if (d[axis] == 0)
-					{
-						crosses = o[axis] >= lo[axis] && o[axis] <= hi[axis];
-						continue;
-					}
-					float t1 = (lo[axis] - o[axis]) / d[axis], t2 = (hi[axis] - o[axis]) / d[axis];
-					enter = Math.Max(enter, Math.Min(t1, t2));
-					exit = Math.Min(exit, Math.Max(t1, t2));
-					crosses = enter <= exit;
-				}
-				if (crosses && enter < nearest)
-				{
-					nearest = enter;
+					nearest = distance;
 					hit.transform = collider.transform;
 				}
 			}

@@ -107,12 +107,10 @@ namespace UnityEngine
 
 			foreach (Routine routine in routines.ToArray())
 			{
+				if (!routine.owner)
+					routines.Remove(routine);
 				if (!routine.owner || routine.frame == frameCount)
-				{
-					if (!routine.owner)
-						routines.Remove(routine);
 					continue;
-				}
 				routine.wait -= Time.deltaTime;
 				if (routine.wait <= 1e-5f)
 				{
@@ -154,7 +152,7 @@ namespace UnityEngine
 			go.transform.SetParentLocal(null);
 		}
 
-		internal static MethodInfo FindMethod(Type type, string name)
+		static MethodInfo FindMethod(Type type, string name)
 		{
 			MethodInfo method;
 			if (!methods.TryGetValue((type, name), out method))
@@ -168,7 +166,9 @@ namespace UnityEngine
 			return method;
 		}
 
-		static void Call(MonoBehaviour behaviour, string name, object argument)
+		/// <summary>Calls the method whatever its visibility; one that returns IEnumerator is
+		/// started as a coroutine.</summary>
+		internal static void Call(MonoBehaviour behaviour, string name, object argument)
 		{
 			MethodInfo method = FindMethod(behaviour.GetType(), name);
 			if (method == null)

@@ -98,8 +98,7 @@ namespace UnityEngine
 		{
 			if (obj == null)
 				return;
-			GameObject target = obj as GameObject ?? ((Component)obj).gameObject;
-			Engine.ToDestroy.Add(target);
+			Engine.ToDestroy.Add((GameObject)obj);
 		}
 	}
 
@@ -168,17 +167,8 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value)
 		{
 			foreach (Component component in components.ToArray())
-			{
-				var behaviour = component as MonoBehaviour;
-				if (behaviour == null)
-					continue;
-				MethodInfo method = Engine.FindMethod(component.GetType(), methodName);
-				if (method == null)
-					continue;
-				object result = method.Invoke(behaviour, method.GetParameters().Length == 1 ? new[] { value } : null);
-				if (result is IEnumerator)
-					behaviour.StartCoroutine((IEnumerator)result);
-			}
+				if (component is MonoBehaviour)
+					Engine.Call((MonoBehaviour)component, methodName, value);
 		}
 
 		/// <summary>An active object by name; "a/b" walks from a to its child b.</summary>
@@ -212,7 +202,6 @@ namespace UnityEngine
 		public override string name
 		{
 			get { return gameObject.name; }
-			set { gameObject.name = value; }
 		}
 
 		public string tag

@@ -47,6 +47,7 @@ public class event_master_script : MonoBehaviour
 	public GameObject player_chara_obj;
 	public GameObject coke_in_bag;
 	bool on_bag;
+	bool on_return;
 	/// <summary>
 	/// Seconds the ending runs before it returns to the title on its own.
 	/// </summary>
@@ -91,8 +92,9 @@ public class event_master_script : MonoBehaviour
 					audio.Play ();
 				}
 			}
-			// The scene leaves when the timer runs out or on a key release or touch.
-			if (ed_timer <= 0 || Input.GetKeyUp (KeyCode.Space) || Input.touchCount > Convert.ToInt32 (0)) {
+			// The scene leaves once, when the timer runs out or on a key release or touch.
+			if (!on_return && (ed_timer <= 0 || Input.GetKeyUp (KeyCode.Space) || Input.touchCount > Convert.ToInt32 (0))) {
+				on_return = true;
 				((td_clip_manager)((td_clip_manager)event_cam_black.GetComponent (typeof(td_clip_manager)))).ActionAnimeClip ("chenge_w2b_ev", "test");
 				StartCoroutine_Auto (ReturnTitle ());
 			}

@@ -66,10 +66,10 @@ public class speed_control_script : MonoBehaviour
 
         //距離更新
         distance_value = distance_value - ( 1.3889f * Time.deltaTime) * game_speed;
-        // Distance falls by 1.3889 per second times game_speed and is kept to two decimals; at
+        // Distance falls by 1.3889 per second times game_speed and is shown to two decimals; at
         // speed 1 the 200 takes about 144 seconds.
-        distance_value = Mathf.Round(distance_value * 100) / 100;
-        distance_counter.text = distance_value + "ｍ";
+        float shown_distance = Mathf.Round(distance_value * 100) / 100;
+        distance_counter.text = shown_distance + "ｍ";
 
             td_numberfont_manager script3 = (td_numberfont_manager)GameObject.Find("dist_count_text").GetComponent(typeof(td_numberfont_manager));
         script3.number_value = (int)distance_value;

@@ -13,10 +13,12 @@ public class stop_menu_script : MonoBehaviour {
 	public bool to_title_flg;
 	public bool to_game_flg;
 	public int return_cnt;
+	int start_return_cnt;
 	public bool button_start;
 
 	// --- EVENTS ---
 	void  Start (){
+		start_return_cnt = return_cnt;
 	}
 
 
@@ -94,6 +96,7 @@ public class stop_menu_script : MonoBehaviour {
 		else if(return_cnt <= 0 && to_game_flg){
 			// Clearing the flag stops the countdown, so the resume branch runs only once.
 			to_game_flg = false;
+			return_cnt = start_return_cnt;
 			Time.timeScale = 1;
 			
 			//（ボタン）
@@ -129,8 +132,8 @@ public class stop_menu_script : MonoBehaviour {
 
 			//アニメーション格納
 			poase_window.GetComponent<td_clip_manager>().ActionAnimeClip("poase_resume", "TEST");
-			// return_cnt is not reset here, so its value from the inspector gives the delay before
-			// play resumes.
+			// return_cnt is set back to its inspector value when play resumes, so every resume waits
+			// that many frames.
 			GetComponent<AudioSource>().clip = poase_sound;
 			GetComponent<AudioSource>().Play();
 

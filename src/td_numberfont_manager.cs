@@ -87,19 +87,19 @@ for (int col = 1; col < max_digits; col++) {
 
 
 
+//適切に配置する
+		
+new_crone.transform.parent = this.transform;
+// Each higher place sits 3 units further along negative x.
+new_crone.transform.localPosition = new Vector3(col * -3, 0, 0);
+
+
 if(left_fit==true)
 {
 	Vector3 pos = new_crone.transform.position;
 	pos.x +=(max_digits-1)*3;
 	new_crone.transform.position = pos;
 }
-
-
-//適切に配置する
-		
-new_crone.transform.parent = this.transform;
-// Each higher place sits 3 units further along negative x.
-new_crone.transform.localPosition = new Vector3(col * -3, 0, 0);
 
 angles = new_crone.transform.eulerAngles;
 angles.y = -90;
@@ -136,7 +136,7 @@ else
 
 
 // Scale is set last, after the digits are parented, so they scale together with the parent.
-transform.localScale = new Vector2(width_scale,height_scale);
+transform.localScale = new Vector3(width_scale,height_scale,transform.localScale.z);
 
 
 
@@ -163,7 +163,7 @@ void Update () {
 		int cnt = 0;
 
 		// cnt walks view_digits from the ones place up while col indexes str from its end; str is
-		// number_value.ToString(), so a decimal point or minus sign makes int.Parse throw.
+		// number_value.ToString(), so a decimal point or minus sign takes a blank cell (15).
 		for (int col = max_digits-1; col >=  0; col--) {
 
 
@@ -173,7 +173,7 @@ void Update () {
 		        if(cnt <= str.Length -1)
 
 
-		         			((td_nouber_font) view_digits[cnt].GetComponent(typeof(td_nouber_font))).ChangeNumber(int.Parse(str.Substring(col + (str.Length - max_digits),1)));
+		         			((td_nouber_font) view_digits[cnt].GetComponent(typeof(td_nouber_font))).ChangeNumber(int.TryParse(str.Substring(col + (str.Length - max_digits),1), out int digit) ? digit : 15);
 
 
 

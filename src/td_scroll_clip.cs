@@ -175,8 +175,7 @@ StartSetting();
 
 
 				//起きたら走るかどうかで、フラグを変えるね
-		if(wake_playing==true)
-		is_playing = true;
+		is_playing = wake_playing;
 
 
 

@@ -359,8 +359,8 @@ public class JobTests
 		float distance = speed.distance_value;
 		host.Step();
 		Assert.Equal(2, Play.Get<td_animation_clip>("road_pointer/pointer_run").frame_speed);
-		Assert.Equal(Mathf.Round((distance - 1.3889f * 0.02f * 2) * 100) / 100, speed.distance_value, 3);
-		Assert.Equal(speed.distance_value + "ｍ", speed.distance_counter.text);
+		Assert.Equal(distance - 1.3889f * 0.02f * 2, speed.distance_value, 4);
+		Assert.Equal(Mathf.Round(speed.distance_value * 100) / 100 + "ｍ", speed.distance_counter.text);
 		Assert.Equal((int)speed.distance_value, Play.Get<td_numberfont_manager>("dist_count_text").number_value);
 		Assert.Equal((200 - speed.distance_value) / 200 * 10 - 5, Play.Position("road_pointer").x, 3);
 	}
@@ -438,7 +438,15 @@ public class JobTests
 		Assert.Equal(90, Play.Position("poase_window").y);
 		host.Execute("tap pose_button");
 		Assert.Equal(0, Time.timeScale);
+		host.Execute("tap resume_hit");
+		host.Step();
+		Assert.Equal(0, Time.timeScale);
+		host.Wait(0.2f);
+		Assert.Equal(1, Time.timeScale);
+		host.Execute("tap pose_button");
 		host.Execute("tap quit_hit");
+		Assert.Equal("poase_quit", Play.Clip("poase_window"));
+		host.Wait(0.2f);
 		Assert.Equal("main_title", Application.loadedLevelName);
 		host.Step();
 		Assert.Equal(1, Time.timeScale);
@@ -503,12 +511,21 @@ public class JobTests
 	public void J19_number_displays_draw_the_value_right_aligned_with_blank_cells()
 	{
 		Host host = Play.Load("main_title", "heigh_score_1=807");
+		Engine.LoadLevel("main_title");
+		Play.Get<td_numberfont_manager>("hi_score_2").left_fit = true;
+		host.Step();
 		host.Execute("tap tap_04");
 		host.Wait(0.3f);
 		Transform display = Host.FindAny("hi_score_1").transform;
 		GameObject[] digits = Engine.AllObjects.Where(o => o.transform.parent == display).ToArray();
 		Assert.Equal(new[] { 0f, -3, -6, -9, -12 }, digits.Select(d => d.transform.localPosition.x));
 		Assert.Equal(new[] { new Vector2(0.875f, 0), new Vector2(0, 0), new Vector2(1, 0.5f), new Vector2(1.875f, 0.5f), new Vector2(1.875f, 0.5f) }, digits.Select(Play.Offset));
+		Assert.Equal(1, display.localScale.z);
+		Transform fitted = Host.FindAny("hi_score_2").transform;
+		Assert.Equal(new[] { 12f, 9, 6, 3, 0 }, Engine.AllObjects.Where(o => o.transform.parent == fitted).Select(d => d.transform.localPosition.x));
+		display.GetComponent<td_numberfont_manager>().number_value = -2.5f;
+		host.Step();
+		Assert.Equal(new[] { new Vector2(0.625f, 0), new Vector2(1.875f, 0.5f), new Vector2(0.25f, 0), new Vector2(1.875f, 0.5f), new Vector2(1.875f, 0.5f) }, digits.Select(Play.Offset));
 	}
 
 	[Fact]

@@ -376,8 +376,4 @@ public class event_master_script : MonoBehaviour
 		yield return new WaitForSeconds ((float)0.8F);
 		Application.LoadLevel ("main_title");
 	}
-	
-	public virtual void Main ()
-	{
-	}
 }

@@ -81,5 +81,4 @@ public class fancar_rush_script : MonoBehaviour {
 		// Spawns at x 29 on one of four lanes: z is -6, -3, 0 or 3.
 		Instantiate(enemy_obj[car_num],new Vector3(29,2,Random.Range(0,4)*3-6),transform.rotation);
 	}
-	public virtual void Main(){}
 }

@@ -3,9 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class gameover_remove_script : MonoBehaviour {
 	
-	public gameover_remove_script()
-	{
-	}
 
 	
 	public virtual void Update()
@@ -22,5 +19,4 @@ public class gameover_remove_script : MonoBehaviour {
 	
 	
 	}
-	public virtual void Main(){}
 }

@@ -8,9 +8,6 @@ public class giri_rush_script : MonoBehaviour {
 	public int giri_count;
 	
 	
-	public giri_rush_script()
-	{
-	}
 
 	public virtual void Start()
 	{
@@ -73,5 +70,4 @@ public class giri_rush_script : MonoBehaviour {
 		}
 	
 	}
-	public virtual void Main(){}
 }

@@ -82,5 +82,4 @@ public class item_gain_script : MonoBehaviour {
 	
 	
 	
-	public virtual void Main(){}
 }

@@ -10,9 +10,6 @@ public class item_rush_script : MonoBehaviour {
 	
 	
 	
-	public item_rush_script()
-	{
-	}
 
 	public virtual void Start()
 	{
@@ -51,5 +48,4 @@ public class item_rush_script : MonoBehaviour {
 		
 		
 	}
-	public virtual void Main(){}
 }

@@ -13,9 +13,6 @@ public class messeage_move_script : MonoBehaviour {
 	
 	
 	
-	public messeage_move_script()
-	{
-	}
 
 	public virtual void Start()
 	{
@@ -50,5 +47,4 @@ public class messeage_move_script : MonoBehaviour {
 	}
 	
 	}
-	public virtual void Main(){}
 }

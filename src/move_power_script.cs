@@ -122,5 +122,4 @@ public class move_power_script : MonoBehaviour {
 	}
 	
 	
-	public virtual void Main(){}
 }

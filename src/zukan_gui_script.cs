@@ -482,6 +482,4 @@ audio.Play();
 			gohoubi_img.transform.position = gohoubi_pos;
 			}
 	}
-
-	public void  Main (){}
 }

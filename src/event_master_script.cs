@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using UnityScript.Lang;
-using Boo.Lang.Runtime;
-using System.Collections.Generic;
 
 [Serializable]
 public class event_master_script : MonoBehaviour
@@ -51,7 +48,7 @@ public class event_master_script : MonoBehaviour
 	/// <summary>
 	/// Seconds the ending runs before it returns to the title on its own.
 	/// </summary>
-	public float ed_timer = (float)16;
+	public float ed_timer = 16;
 	public AudioClip end_sound;
 	
 	public virtual void Start ()
@@ -62,40 +59,38 @@ public class event_master_script : MonoBehaviour
 	public virtual void Update ()
 	{
 		if (event_number == 3) {
-			if (Input.GetKeyUp (KeyCode.Space) || Input.touchCount > Convert.ToInt32 (0)) {
+			if (Input.GetKeyUp (KeyCode.Space) || Input.touchCount > 0) {
 				// Zero makes every remaining tally wait that scales with res_direi zero-length, so
 				// a tap skips the count-up. It stays zero for the rest of the scene.
-				res_direi = (float)0;
+				res_direi = 0;
 			}
 		} else if (event_number == 4) {
 			if (!on_bag) {
 				// on_bag makes the bag item spawn only once, when the player clip reaches its wait
 				// pose.
-				if (((UnityEngine.Object)((td_clip_manager)((td_clip_manager)player_chara_obj.GetComponent (typeof(td_clip_manager)))).now_plaing_clip).name == "ev_clip_wait_ed") {
+				if (((td_clip_manager)player_chara_obj.GetComponent (typeof(td_clip_manager))).now_plaing_clip.name == "ev_clip_wait_ed") {
 					on_bag = true;
-					GameObject ins_coke = (GameObject)UnityEngine.Object.Instantiate ((UnityEngine.Object)coke_in_bag, new Vector3 (-2.060906F, 0.9014297F, (float)0), transform.rotation);
-					int new_y = -90;
+					GameObject ins_coke = (GameObject)Instantiate (coke_in_bag, new Vector3 (-2.060906F, 0.9014297F, 0), transform.rotation);
 					Vector3 coke_angle = ins_coke.transform.eulerAngles;
-					float fnew_y;
-					coke_angle.y = fnew_y = (float)new_y;
+					coke_angle.y = -90;
 					ins_coke.transform.eulerAngles = coke_angle;
 				}
 			}
-			ed_timer -= UnityEngine.Time.deltaTime;
+			ed_timer -= Time.deltaTime;
 			// The end sound starts 1.8 seconds before ed_timer runs out, so it overlaps the
 			// closing fade.
 			if (ed_timer <= 1.8F) {
 				// The clip check stops end_sound restarting every frame while the timer stays
 				// under 1.8.
-				if ((UnityEngine.Object)(audio.clip) != (UnityEngine.Object)(end_sound)) {
+				if (audio.clip != end_sound) {
 					audio.clip = end_sound;
 					audio.Play ();
 				}
 			}
 			// The scene leaves once, when the timer runs out or on a key release or touch.
-			if (!on_return && (ed_timer <= 0 || Input.GetKeyUp (KeyCode.Space) || Input.touchCount > Convert.ToInt32 (0))) {
+			if (!on_return && (ed_timer <= 0 || Input.GetKeyUp (KeyCode.Space) || Input.touchCount > 0)) {
 				on_return = true;
-				((td_clip_manager)((td_clip_manager)event_cam_black.GetComponent (typeof(td_clip_manager)))).ActionAnimeClip ("chenge_w2b_ev", "test");
+				((td_clip_manager)event_cam_black.GetComponent (typeof(td_clip_manager))).ActionAnimeClip ("chenge_w2b_ev", "test");
 				StartCoroutine_Auto (ReturnTitle ());
 			}
 		}
@@ -106,7 +101,7 @@ public class event_master_script : MonoBehaviour
 	/// </summary>
 	public virtual void EventStart ()
 	{
-		event_number = Convert.ToInt32 (1);
+		event_number = 1;
 		game_main_cam.enabled = false;
 		game_gui_cam.enabled = false;
 		game_bg_cam.enabled = false;
@@ -121,27 +116,27 @@ public class event_master_script : MonoBehaviour
 	/// </summary>
 	public virtual void EventEnd ()
 	{
-		event_number = Convert.ToInt32 (2);
-		UnityEngine.Object.Destroy ((UnityEngine.Object)UnityEngine.GameObject.Find ("event_ossan_op"));
-		UnityEngine.Object.Destroy ((UnityEngine.Object)UnityEngine.GameObject.Find ("cora_track"));
-		UnityEngine.Object.Destroy ((UnityEngine.Object)UnityEngine.GameObject.Find ("event_serifu"));
-		((td_clip_manager)((td_clip_manager)main_cam_black.GetComponent (typeof(td_clip_manager)))).ActionAnimeClip ("chenge_b2w_main", "test");
+		event_number = 2;
+		Destroy (GameObject.Find ("event_ossan_op"));
+		Destroy (GameObject.Find ("cora_track"));
+		Destroy (GameObject.Find ("event_serifu"));
+		((td_clip_manager)main_cam_black.GetComponent (typeof(td_clip_manager))).ActionAnimeClip ("chenge_b2w_main", "test");
 		if (PlayerPrefs.GetString ("langage") == "EN") {
-			UnityEngine.Object.Instantiate ((UnityEngine.Object)enstart_sign_obj, new Vector3 ((float)48, (float)37, (float)12), transform.rotation);
+			Instantiate (enstart_sign_obj, new Vector3 (48, 37, 12), transform.rotation);
 		} else {
-			UnityEngine.Object.Instantiate ((UnityEngine.Object)start_sign_obj, new Vector3 ((float)48, (float)37, (float)12), transform.rotation);
+			Instantiate (start_sign_obj, new Vector3 (48, 37, 12), transform.rotation);
 		}
-		((speed_control_script)((speed_control_script)gameObject.GetComponent (typeof(speed_control_script)))).time_value_float = (float)130;
-		((speed_control_script)((speed_control_script)gameObject.GetComponent (typeof(speed_control_script)))).on_time = true;
+		((speed_control_script)gameObject.GetComponent (typeof(speed_control_script))).time_value_float = 130;
+		((speed_control_script)gameObject.GetComponent (typeof(speed_control_script))).on_time = true;
 		game_main_cam.enabled = true;
 		game_gui_cam.enabled = true;
 		game_bg_cam.enabled = true;
 		event_main_cam.enabled = false;
 		event_gui_cam.enabled = false;
 		event_bg_cam.enabled = false;
-		((Transform)UnityEngine.GameObject.Find ("dead_line_0").transform).collider.enabled = true;
-		((Transform)UnityEngine.GameObject.Find ("dead_line_1").transform).collider.enabled = true;
-		((Transform)UnityEngine.GameObject.Find ("dead_line_2").transform).collider.enabled = true;
+		GameObject.Find ("dead_line_0").transform.collider.enabled = true;
+		GameObject.Find ("dead_line_1").transform.collider.enabled = true;
+		GameObject.Find ("dead_line_2").transform.collider.enabled = true;
 	}
 	
 	/// <summary>
@@ -150,67 +145,64 @@ public class event_master_script : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator GoalResalt ()
 	{
-		event_number = Convert.ToInt32 (3);
-		yield return new WaitForSeconds ((float)4.8F);
+		event_number = 3;
+		yield return new WaitForSeconds (4.8F);
 		res_coke_cont.text = game_coke_cont.text;
 		res_time_cont.text = game_time_cont.text;
 		res_scor_cont.text = game_scor_cont.text;
 		// These values are read once. The loops then work on the local copies, and the component
 		// values are not changed here.
-		int coke_cnt = ((scoer_cont_script)((scoer_cont_script)gameObject.GetComponent (typeof(scoer_cont_script)))).coke_number;
-		float time_cnt = ((speed_control_script)((speed_control_script)gameObject.GetComponent (typeof(speed_control_script)))).time_value;
-		int scor_cnt = ((scoer_cont_script)((scoer_cont_script)gameObject.GetComponent (typeof(scoer_cont_script)))).scoer_number;
-		((td_numberfont_manager)((td_numberfont_manager)UnityEngine.GameObject.Find ("res_coke_text").GetComponent (typeof(td_numberfont_manager)))).number_value = coke_cnt;
-		((td_numberfont_manager)((td_numberfont_manager)UnityEngine.GameObject.Find ("res_time_text").GetComponent (typeof(td_numberfont_manager)))).number_value = UnityBuiltins.parseInt (time_cnt);
-		((td_numberfont_manager)((td_numberfont_manager)UnityEngine.GameObject.Find ("res_scor_text").GetComponent (typeof(td_numberfont_manager)))).number_value = scor_cnt;
-		float y;
+		int coke_cnt = ((scoer_cont_script)gameObject.GetComponent (typeof(scoer_cont_script))).coke_number;
+		float time_cnt = ((speed_control_script)gameObject.GetComponent (typeof(speed_control_script))).time_value;
+		int scor_cnt = ((scoer_cont_script)gameObject.GetComponent (typeof(scoer_cont_script))).scoer_number;
+		((td_numberfont_manager)GameObject.Find ("res_coke_text").GetComponent (typeof(td_numberfont_manager))).number_value = coke_cnt;
+		((td_numberfont_manager)GameObject.Find ("res_time_text").GetComponent (typeof(td_numberfont_manager))).number_value = (int)time_cnt;
+		((td_numberfont_manager)GameObject.Find ("res_scor_text").GetComponent (typeof(td_numberfont_manager))).number_value = scor_cnt;
 		// Moves the result board into view at a fixed height.
-		float dny = y = (float)34.80844;
 		Vector3 resort_pos = resort_boad.transform.position;
-		float fdny;
-		resort_pos.y = fdny = dny;
+		resort_pos.y = 34.80844F;
 		resort_boad.transform.position = resort_pos;
 		// With the default 0.08 this waits 1.44 seconds.
-		yield return new WaitForSeconds (res_direi * (float)18);
+		yield return new WaitForSeconds (res_direi * 18);
 		audio.clip = res_sound;
 		// Each remaining item adds 50 points and is ticked off one by one. For example, 12 items
 		// count down to 0 and add 600.
-		for (int w_cnt = Convert.ToInt32 (1); w_cnt <= coke_cnt; w_cnt++) {
-			scor_cnt += Convert.ToInt32 (50);
-			res_coke_cont.text = RuntimeServices.op_Addition (coke_cnt - w_cnt, "本");
-			res_scor_cont.text = RuntimeServices.op_Addition (scor_cnt, "点");
-			game_scor_cont.text = RuntimeServices.op_Addition (scor_cnt, "点");
-			((td_numberfont_manager)((td_numberfont_manager)UnityEngine.GameObject.Find ("res_coke_text").GetComponent (typeof(td_numberfont_manager)))).number_value = coke_cnt - w_cnt;
-			((td_numberfont_manager)((td_numberfont_manager)UnityEngine.GameObject.Find ("res_scor_text").GetComponent (typeof(td_numberfont_manager)))).number_value = scor_cnt;
+		for (int w_cnt = 1; w_cnt <= coke_cnt; w_cnt++) {
+			scor_cnt += 50;
+			res_coke_cont.text = coke_cnt - w_cnt + "本";
+			res_scor_cont.text = scor_cnt + "点";
+			game_scor_cont.text = scor_cnt + "点";
+			((td_numberfont_manager)GameObject.Find ("res_coke_text").GetComponent (typeof(td_numberfont_manager))).number_value = coke_cnt - w_cnt;
+			((td_numberfont_manager)GameObject.Find ("res_scor_text").GetComponent (typeof(td_numberfont_manager))).number_value = scor_cnt;
 			audio.Play ();
 			yield return new WaitForSeconds (res_direi);
 		}
 		// This reads coke_number from the component, not the loop counter. Fewer than 10 items
 		// means game over, with no time bonus and no high-score entry.
-		if (((scoer_cont_script)((scoer_cont_script)gameObject.GetComponent (typeof(scoer_cont_script)))).coke_number < 10) {
+		if (((scoer_cont_script)gameObject.GetComponent (typeof(scoer_cont_script))).coke_number < 10) {
 			audio.clip = res_burst;
 			audio.Play ();
-			yield return new WaitForSeconds ((float)2);
+			yield return new WaitForSeconds (2);
 			StartCoroutine_Auto (GameOver ());
 		} else {
 			// With the default 0.08 this waits 0.5 seconds.
-			yield return new WaitForSeconds (res_direi * (float)(6.25F));
+			yield return new WaitForSeconds (res_direi * 6.25F);
 			// Time is paid out in 5-second steps of 30 points each. For example, time 23 steps
 			// through e_cnt 0, 5, 10, 15, 20, which is 5 steps and +150. A zero time gives no
 			// steps.
-			for (int e_cnt = Convert.ToInt32 (0); e_cnt < time_cnt; e_cnt += Convert.ToInt32 (5)) {
-				scor_cnt += Convert.ToInt32 (30);
-				res_time_cont.text = RuntimeServices.op_Addition (time_cnt - e_cnt, "秒");
-				((td_numberfont_manager)((td_numberfont_manager)UnityEngine.GameObject.Find ("res_time_text").GetComponent (typeof(td_numberfont_manager)))).number_value = UnityBuiltins.parseInt (time_cnt - e_cnt);
+			for (int e_cnt = 0; e_cnt < time_cnt; e_cnt += 5) {
+				scor_cnt += 30;
+				res_time_cont.text = time_cnt - e_cnt + "秒";
+				((td_numberfont_manager)GameObject.Find ("res_time_text").GetComponent (typeof(td_numberfont_manager))).number_value = (int)(time_cnt - e_cnt);
 				// On the last step the remainder is 5 or less, so the display is forced to 0
 				// instead of the leftover seconds.
 				if (time_cnt - e_cnt <= 5) {
 					res_time_cont.text = "0秒";
-					((td_numberfont_manager)((td_numberfont_manager)UnityEngine.GameObject.Find ("res_time_text").GetComponent (typeof(td_numberfont_manager)))).number_value = Convert.ToInt32 (0);
+					((td_numberfont_manager)GameObject.Find ("res_time_text").GetComponent (typeof(td_numberfont_manager))).number_value = 0;
 				}
-				res_scor_cont.text = RuntimeServices.op_Addition (scor_cnt, "点");
-				game_scor_cont.text = RuntimeServices.op_Addition (scor_cnt, "点");
-				((td_numberfont_manager)((td_numberfont_manager)UnityEngine.GameObject.Find ("res_scor_text").GetComponent (typeof(td_numberfont_manager)))).number_value = scor_cnt;
+				res_scor_cont.text = scor_cnt + "点";
+				game_scor_cont.text = scor_cnt + "点";
+				((td_numberfont_manager)GameObject.Find ("res_scor_text").GetComponent (typeof(td_numberfont_manager))).number_value = scor_cnt;
 				audio.Play ();
 				yield return new WaitForSeconds (res_direi);
 			}
@@ -218,9 +210,9 @@ public class event_master_script : MonoBehaviour
 			HiScoreSave (scor_cnt);
 			// With the default 0.08 this waits 1.94 seconds. The 0.6-second wait below lets the
 			// black fade finish before the ending starts.
-			yield return new WaitForSeconds ((float)(res_direi * (float)18 + 0.5F));
-			((td_clip_manager)((td_clip_manager)main_cam_black.GetComponent (typeof(td_clip_manager)))).ActionAnimeClip ("chenge_w2b_main", "test");
-			yield return new WaitForSeconds ((float)0.6F);
+			yield return new WaitForSeconds (res_direi * 18 + 0.5F);
+			((td_clip_manager)main_cam_black.GetComponent (typeof(td_clip_manager))).ActionAnimeClip ("chenge_w2b_main", "test");
+			yield return new WaitForSeconds (0.6F);
 			StartCoroutine_Auto (EventEnding ());
 		}
 	}
@@ -315,19 +307,17 @@ public class event_master_script : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator EventEnding ()
 	{
-		event_number = Convert.ToInt32 (4);
-		UnityEngine.Object.Instantiate ((UnityEngine.Object)ossan_ed_obj, new Vector3 (3.035584F, 2.028397F, 0.6487374F), transform.rotation);
-		GameObject tmp_trak = (GameObject)UnityEngine.Object.Instantiate ((UnityEngine.Object)coke_trak_obj, new Vector3 (4.973114F, 2.10386F, 3.011853F), transform.rotation);
-		float new_x = -2.875519F;
+		event_number = 4;
+		Instantiate (ossan_ed_obj, new Vector3 (3.035584F, 2.028397F, 0.6487374F), transform.rotation);
+		GameObject tmp_trak = (GameObject)Instantiate (coke_trak_obj, new Vector3 (4.973114F, 2.10386F, 3.011853F), transform.rotation);
 		Vector3 trak_angle = tmp_trak.transform.eulerAngles;
-		float fnew_x;
-		trak_angle.x = fnew_x = new_x;
+		trak_angle.x = -2.875519F;
 		tmp_trak.transform.eulerAngles = trak_angle;
-		player_chara_obj.transform.position = new Vector3 ((float)-9.6, 1.09269F, (float)0);
-		((td_clip_manager)((td_clip_manager)player_chara_obj.GetComponent (typeof(td_clip_manager)))).ActionAnimeClip ("ev_clip_wark_bag", "test");
-		((td_clip_manager)((td_clip_manager)event_cam_black.GetComponent (typeof(td_clip_manager)))).ActionAnimeClip ("chenge_b2w_ev", "test");
+		player_chara_obj.transform.position = new Vector3 (-9.6F, 1.09269F, 0);
+		((td_clip_manager)player_chara_obj.GetComponent (typeof(td_clip_manager))).ActionAnimeClip ("ev_clip_wark_bag", "test");
+		((td_clip_manager)event_cam_black.GetComponent (typeof(td_clip_manager))).ActionAnimeClip ("chenge_b2w_ev", "test");
 		// The short wait lets the fade start before the cameras switch, so the swap is hidden.
-		yield return new WaitForSeconds ((float)0.05F);
+		yield return new WaitForSeconds (0.05F);
 		game_main_cam.enabled = false;
 		game_gui_cam.enabled = false;
 		game_bg_cam.enabled = false;
@@ -335,11 +325,11 @@ public class event_master_script : MonoBehaviour
 		event_gui_cam.enabled = true;
 		event_bg_cam.enabled = true;
 		// Talk text appears half a second after the switch, in the saved language.
-		yield return new WaitForSeconds ((float)0.5F);
+		yield return new WaitForSeconds (0.5F);
 		if (PlayerPrefs.GetString ("langage") == "EN") {
-			UnityEngine.Object.Instantiate ((UnityEngine.Object)entork_event_obj, new Vector3 ((float)0, (float)-19, (float)20), transform.rotation);
+			Instantiate (entork_event_obj, new Vector3 (0, -19, 20), transform.rotation);
 		} else {
-			UnityEngine.Object.Instantiate ((UnityEngine.Object)tork_event_obj, new Vector3 ((float)0, (float)-19, (float)20), transform.rotation);
+			Instantiate (tork_event_obj, new Vector3 (0, -19, 20), transform.rotation);
 		}
 	}
 	
@@ -349,22 +339,20 @@ public class event_master_script : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator GameOver ()
 	{
-		event_number = Convert.ToInt32 (5);
-		yield return new WaitForSeconds ((float)0.5F);
+		event_number = 5;
+		yield return new WaitForSeconds (0.5F);
 		audio.clip = over_sound;
 		audio.Play ();
 		if (PlayerPrefs.GetString ("langage") == "EN") {
-			UnityEngine.Object.Instantiate ((UnityEngine.Object)enover_sign_obj, new Vector3 ((float)46, (float)37, (float)-2), transform.rotation);
+			Instantiate (enover_sign_obj, new Vector3 (46, 37, -2), transform.rotation);
 		} else {
-			UnityEngine.Object.Instantiate ((UnityEngine.Object)over_sign_obj, new Vector3 ((float)46, (float)37, (float)-2), transform.rotation);
+			Instantiate (over_sign_obj, new Vector3 (46, 37, -2), transform.rotation);
 		}
-		GameObject timp_bg = (GameObject)UnityEngine.Object.Instantiate ((UnityEngine.Object)over_bg, new Vector3 (2.891036f, 37.69872f, (float)0), transform.rotation);
-		int new_y = -90;
+		GameObject timp_bg = (GameObject)Instantiate (over_bg, new Vector3 (2.891036f, 37.69872f, 0), transform.rotation);
 		Vector3 tmpbg_angle = timp_bg.transform.eulerAngles;
-		float fnew_y;
-		tmpbg_angle.y = fnew_y = (float)new_y;
+		tmpbg_angle.y = -90;
 		timp_bg.transform.eulerAngles = tmpbg_angle;
-		yield return new WaitForSeconds ((float)8);
+		yield return new WaitForSeconds (8);
 		Application.LoadLevel ("main_title");
 	}
 	
@@ -373,7 +361,7 @@ public class event_master_script : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator ReturnTitle ()
 	{
-		yield return new WaitForSeconds ((float)0.8F);
+		yield return new WaitForSeconds (0.8F);
 		Application.LoadLevel ("main_title");
 	}
 }

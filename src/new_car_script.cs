@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class new_car_script : MonoBehaviour
@@ -37,7 +35,7 @@ public class new_car_script : MonoBehaviour
 		{
 			int i = int.Parse(touthed.name.Substring(6).Replace("(Clone)", string.Empty));
 			i--;
-			if (RuntimeServices.EqualityOperator(all_cars_array[i], 0))
+			if (object.Equals(all_cars_array[i], 0))
 			{
 				Instantiate(new_car_icon, touthed.transform.position + new Vector3(0.0F, -1.5F, 0.0F), transform.rotation);
 				// 10 marks a car as newly met, which sets it apart from the default 1. Only a car

@@ -26,27 +26,25 @@ public class main_title_script : MonoBehaviour
 
 	public virtual void Start()
 	{
-		Time.timeScale = (float)1;
+		Time.timeScale = 1;
 		// "UN" is the first-run marker written by save_deta_script, so the language panel is shown
 		// once, after which "JP" is stored and it is not shown again.
-		if ((PlayerPrefs.GetString("langage") == "EN"))
+		if (PlayerPrefs.GetString("langage") == "EN")
 		{
 			((td_clip_manager)lang_switch.GetComponent(typeof(td_clip_manager))).ActionAnimeClip("laguage_en2jp", "TEST");
 		}
-		else if ((PlayerPrefs.GetString("langage") == "UN"))
+		else if (PlayerPrefs.GetString("langage") == "UN")
 		{
 			PlayerPrefs.SetString("langage", "JP");
 			PlayerPrefs.Save();
 			// Moving to y -50 opens the language panel on first run, the same panel the Menu or L
 			// key opens from the title.
-			int title_y = (-50);
 			Vector3 title_pos = transform.position;
-			float title_pos_y = title_pos.y = (float)title_y;
-			Vector3 title_set = transform.position = title_pos;
-			int camera_y = (-50);
+			title_pos.y = -50;
+			transform.position = title_pos;
 			Vector3 camera_pos = title_camera.transform.position;
-			float camera_pos_y = camera_pos.y = (float)camera_y;
-			Vector3 camera_set = title_camera.transform.position = camera_pos;
+			camera_pos.y = -50;
+			title_camera.transform.position = camera_pos;
 		}
 	}
 
@@ -55,50 +53,46 @@ public class main_title_script : MonoBehaviour
 		// Escape and Backspace act by current panel. On a sub-panel they return to the title, and
 		// on the title they open the quit prompt. The branches are exclusive because the position
 		// only changes after BackToTitle waits.
-		if ((Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Backspace)) && transform.position.y == (float)25)
+		if ((Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Backspace)) && transform.position.y == 25)
 		{
 			((td_clip_manager)button_01.GetComponent(typeof(td_clip_manager))).ActionAnimeClip("tap_01_up", "TEST");
 			StartCoroutine_Auto(BackToTitle());
 		}
-		else if ((Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Backspace)) && transform.position.y == (float)-25)
+		else if ((Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Backspace)) && transform.position.y == -25)
 		{
 			((td_clip_manager)button_03.GetComponent(typeof(td_clip_manager))).ActionAnimeClip("tap_03_up", "TEST");
 			StartCoroutine_Auto(BackToTitle());
 		}
-		else if ((Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Backspace)) && transform.position.y == (float)50)
+		else if ((Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Backspace)) && transform.position.y == 50)
 		{
 			((td_clip_manager)button_04.GetComponent(typeof(td_clip_manager))).ActionAnimeClip("tap_04_up", "TEST");
 			StartCoroutine_Auto(BackToTitle());
 		}
-		else if ((Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Backspace)) && (transform.position.y == (float)-50 || transform.position.y == (float)-75))
+		else if ((Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Backspace)) && (transform.position.y == -50 || transform.position.y == -75))
 		{
 			StartCoroutine_Auto(BackToTitle());
 		}
 		// The Menu, L and Escape keys act only at y 0, so a panel that is already open cannot be
 		// stacked on another.
-		if ((Input.GetKeyDown(KeyCode.Menu) || Input.GetKeyDown(KeyCode.L)) && transform.position.y == (float)0)
+		if ((Input.GetKeyDown(KeyCode.Menu) || Input.GetKeyDown(KeyCode.L)) && transform.position.y == 0)
 		{
-			int title_y = (-50);
 			Vector3 title_pos = transform.position;
-			float title_pos_y = title_pos.y = (float)title_y;
-			Vector3 title_set = transform.position = title_pos;
-			int camera_y = (-50);
+			title_pos.y = -50;
+			transform.position = title_pos;
 			Vector3 camera_pos = title_camera.transform.position;
-			float camera_pos_y = camera_pos.y = (float)camera_y;
-			Vector3 camera_set = title_camera.transform.position = camera_pos;
+			camera_pos.y = -50;
+			title_camera.transform.position = camera_pos;
 			audio.clip = tap_sound;
 			audio.Play();
 		}
-		else if ((Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Backspace)) && transform.position.y == (float)0)
+		else if ((Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Backspace)) && transform.position.y == 0)
 		{
-			int title_y = (-75);
 			Vector3 title_pos = transform.position;
-			float title_pos_y = title_pos.y = (float)title_y;
-			Vector3 title_set = transform.position = title_pos;
-			int camera_y = (-75);
+			title_pos.y = -75;
+			transform.position = title_pos;
 			Vector3 camera_pos = title_camera.transform.position;
-			float camera_pos_y = camera_pos.y = (float)camera_y;
-			Vector3 camera_set = title_camera.transform.position = camera_pos;
+			camera_pos.y = -75;
+			title_camera.transform.position = camera_pos;
 			audio.clip = tap_sound;
 			audio.Play();
 		}
@@ -106,7 +100,7 @@ public class main_title_script : MonoBehaviour
 		{
 			// Space starts the game only from the title, so it does nothing on a sub-panel or in
 			// the quit prompt.
-			if (transform.position.y == (float)0)
+			if (transform.position.y == 0)
 			{
 				StartCoroutine_Auto(StartGame());
 			}
@@ -132,14 +126,12 @@ public class main_title_script : MonoBehaviour
 		audio.clip = tap_sound;
 		audio.Play();
 		yield return new WaitForSeconds(0.2f);
-		int title_y = 0;
 		Vector3 title_pos = transform.position;
-		float title_pos_y = title_pos.y = (float)title_y;
-		Vector3 title_set = transform.position = title_pos;
-		int camera_y = 0;
+		title_pos.y = 0;
+		transform.position = title_pos;
 		Vector3 camera_pos = title_camera.transform.position;
-		float camera_pos_y = camera_pos.y = (float)camera_y;
-		Vector3 camera_set = title_camera.transform.position = camera_pos;
+		camera_pos.y = 0;
+		title_camera.transform.position = camera_pos;
 	}
 
 	/// <summary>
@@ -148,23 +140,21 @@ public class main_title_script : MonoBehaviour
 	/// </summary>
 	public virtual System.Collections.IEnumerator OnTapingObject(Transform taped_obj)
 	{
-		if ((taped_obj.name == "tap_01"))
+		if (taped_obj.name == "tap_01")
 		{
 			((td_clip_manager)button_01.GetComponent(typeof(td_clip_manager))).ActionAnimeClip("tap_01_down", "TEST");
 			audio.clip = tap_sound;
 			audio.Play();
 			yield return new WaitForSeconds(0.2f);
-			int title_y = 25;
 			Vector3 title_pos = transform.position;
-			float title_pos_y = title_pos.y = (float)title_y;
-			Vector3 title_set = transform.position = title_pos;
-			int camera_y = 25;
+			title_pos.y = 25;
+			transform.position = title_pos;
 			Vector3 camera_pos = title_camera.transform.position;
-			float camera_pos_y = camera_pos.y = (float)camera_y;
-			Vector3 camera_set = title_camera.transform.position = camera_pos;
+			camera_pos.y = 25;
+			title_camera.transform.position = camera_pos;
 			((td_clip_manager)button_01.GetComponent(typeof(td_clip_manager))).ActionAnimeClip("tap_01_up", "TEST");
 		}
-		if ((taped_obj.name == "tap_02"))
+		if (taped_obj.name == "tap_02")
 		{
 			((td_clip_manager)button_02.GetComponent(typeof(td_clip_manager))).ActionAnimeClip("tap_02_down", "TEST");
 			audio.clip = tap_sound;
@@ -172,54 +162,48 @@ public class main_title_script : MonoBehaviour
 			yield return new WaitForSeconds(0.2f);
 			Application.LoadLevel("zukan_view");
 		}
-		if ((taped_obj.name == "tap_03"))
+		if (taped_obj.name == "tap_03")
 		{
 			((td_clip_manager)button_03.GetComponent(typeof(td_clip_manager))).ActionAnimeClip("tap_03_down", "TEST");
 			audio.clip = tap_sound;
 			audio.Play();
 			yield return new WaitForSeconds(0.2f);
-			int title_y = (-25);
 			Vector3 title_pos = transform.position;
-			float title_pos_y = title_pos.y = (float)title_y;
-			Vector3 title_set = transform.position = title_pos;
-			int camera_y = (-25);
+			title_pos.y = -25;
+			transform.position = title_pos;
 			Vector3 camera_pos = title_camera.transform.position;
-			float camera_pos_y = camera_pos.y = (float)camera_y;
-			Vector3 camera_set = title_camera.transform.position = camera_pos;
+			camera_pos.y = -25;
+			title_camera.transform.position = camera_pos;
 		}
-		if ((taped_obj.name == "tap_04"))
+		if (taped_obj.name == "tap_04")
 		{
 			((td_clip_manager)button_04.GetComponent(typeof(td_clip_manager))).ActionAnimeClip("tap_04_down", "TEST");
 			audio.clip = tap_sound;
 			audio.Play();
 			yield return new WaitForSeconds(0.2f);
 			((hi_score_script)hi_score_boad.GetComponent(typeof(hi_score_script))).ScoreOutpu();
-			int title_y = 50;
 			Vector3 title_pos = transform.position;
-			float title_pos_y = title_pos.y = (float)title_y;
-			Vector3 title_set = transform.position = title_pos;
-			int camera_y = 50;
+			title_pos.y = 50;
+			transform.position = title_pos;
 			Vector3 camera_pos = title_camera.transform.position;
-			float camera_pos_y = camera_pos.y = (float)camera_y;
-			Vector3 camera_set = title_camera.transform.position = camera_pos;
+			camera_pos.y = 50;
+			title_camera.transform.position = camera_pos;
 		}
-		if ((taped_obj.name == "back_buttom"))
+		if (taped_obj.name == "back_buttom")
 		{
 			audio.clip = tap_sound;
 			audio.Play();
 			yield return new WaitForSeconds(0.2f);
-			int title_y = 0;
 			Vector3 title_pos = transform.position;
-			float title_pos_y = title_pos.y = (float)title_y;
-			Vector3 title_set = transform.position = title_pos;
-			int camera_y = 0;
+			title_pos.y = 0;
+			transform.position = title_pos;
 			Vector3 camera_pos = title_camera.transform.position;
-			float camera_pos_y = camera_pos.y = (float)camera_y;
-			Vector3 camera_set = title_camera.transform.position = camera_pos;
+			camera_pos.y = 0;
+			title_camera.transform.position = camera_pos;
 		}
 		// The language button is named after the switch it offers. Tapping it plays the animation
 		// that leads to the other state and saves that language at once.
-		if ((taped_obj.name == "laguage_jp2en"))
+		if (taped_obj.name == "laguage_jp2en")
 		{
 			((td_clip_manager)lang_switch.GetComponent(typeof(td_clip_manager))).ActionAnimeClip("laguage_en2jp", "TEST");
 			PlayerPrefs.SetString("langage", "EN");
@@ -227,7 +211,7 @@ public class main_title_script : MonoBehaviour
 			audio.clip = tap_sound;
 			audio.Play();
 		}
-		if ((taped_obj.name == "laguage_en2jp"))
+		if (taped_obj.name == "laguage_en2jp")
 		{
 			((td_clip_manager)lang_switch.GetComponent(typeof(td_clip_manager))).ActionAnimeClip("laguage_jp2en", "TEST");
 			PlayerPrefs.SetString("langage", "JP");
@@ -235,22 +219,20 @@ public class main_title_script : MonoBehaviour
 			audio.clip = tap_sound;
 			audio.Play();
 		}
-		if ((taped_obj.name == "no_buttom"))
+		if (taped_obj.name == "no_buttom")
 		{
 			((td_clip_manager)end_messe.GetComponent(typeof(td_clip_manager))).ActionAnimeClip("end_messe_no", "TEST");
 			audio.clip = tap_sound;
 			audio.Play();
 			yield return new WaitForSeconds(0.2f);
-			int title_y = 0;
 			Vector3 title_pos = transform.position;
-			float title_pos_y = title_pos.y = (float)title_y;
-			Vector3 title_set = transform.position = title_pos;
-			int camera_y = 0;
+			title_pos.y = 0;
+			transform.position = title_pos;
 			Vector3 camera_pos = title_camera.transform.position;
-			float camera_pos_y = camera_pos.y = (float)camera_y;
-			Vector3 camera_set = title_camera.transform.position = camera_pos;
+			camera_pos.y = 0;
+			title_camera.transform.position = camera_pos;
 		}
-		if ((taped_obj.name == "yes_buttom"))
+		if (taped_obj.name == "yes_buttom")
 		{
 			((td_clip_manager)end_messe.GetComponent(typeof(td_clip_manager))).ActionAnimeClip("end_messe_yes", "TEST");
 			audio.clip = tap_sound;

@@ -77,16 +77,14 @@ public class drop_coke_script : MonoBehaviour {
 				// up to about moving_dist_x.
 				float tmp_x = this.transform.position.x + Time.deltaTime/moving_time*moving_dist_x;
 				var position_x = this.transform.position;
-				var value_x = tmp_x;
 				
-				position_x.x = value_x;
+				position_x.x = tmp_x;
 				this.transform.position = position_x;
 				
 				float tmp_z = this.transform.position.z + Time.deltaTime/moving_time*moving_dist_z;
 				var position_z = this.transform.position;
-				var value_z = tmp_z;
 				
-				position_z.z = value_z;
+				position_z.z = tmp_z;
 				this.transform.position = position_z;
 
 				
@@ -96,18 +94,16 @@ public class drop_coke_script : MonoBehaviour {
 					// 1.2 and 5.8 the peak is 5.8 * 0.36 = 2.088 above the start.
 					float tmp_y = Mathf.Pow(timer_cnt,2) * on_parabolic *-1 + Mathf.Pow((moving_time/2),2) * on_parabolic + tmp_y_position;
 					var position_y = this.transform.position;
-					var value_y = tmp_y;
 					
-					position_y.y = value_y;
+					position_y.y = tmp_y;
 					this.transform.position = position_y;
 				}
 				//linear
 				else {
-					float tmp_theta = this.transform.position.y + Time.deltaTime/moving_time*moving_dist_y;
+					float tmp_y = this.transform.position.y + Time.deltaTime/moving_time*moving_dist_y;
 					var position_linear = this.transform.position;
-					var value_linear = tmp_theta;
 					
-					position_linear.y = value_linear;
+					position_linear.y = tmp_y;
 					this.transform.position = position_linear;
 				}
 				
@@ -138,9 +134,8 @@ public class drop_coke_script : MonoBehaviour {
 			// once, in Start.
 			float tmp_destroy = this.transform.position.x-Time.deltaTime*4.48f*action_speed;
 			var position_destroy = this.transform.position;
-			var value_destroy = tmp_destroy;
 			
-			position_destroy.x = value_destroy;
+			position_destroy.x = tmp_destroy;
 			this.transform.position = position_destroy;
 			
 		}

@@ -68,9 +68,8 @@ public class move_power_script : MonoBehaviour {
 							
 							z_veloc = z_veloc * -1;
 							
-							float lowerZ = -5.99f;
 							Vector3 lowerPosition = gameObject.transform.position;
-							lowerPosition.z = lowerZ;
+							lowerPosition.z = -5.99f;
 							gameObject.transform.position = lowerPosition;
 							
 							
@@ -79,9 +78,8 @@ public class move_power_script : MonoBehaviour {
 						{	
 							z_veloc = z_veloc * -1;
 							
-							float upperZ = 5.99f;
 							Vector3 upperPosition = gameObject.transform.position;
-							upperPosition.z = upperZ;
+							upperPosition.z = 5.99f;
 							gameObject.transform.position = upperPosition;
 						
 						}

@@ -96,12 +96,12 @@ public class player_move_script : MonoBehaviour
 		if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Moved && !on_flick_up && !on_flick_down)
 		{
 			moved_dis += Input.GetTouch(0).deltaPosition;
-			if (!(moved_dis.y <= 0f) && !(moved_dis.y < (float)Screen.height * 0.02f))
+			if (!(moved_dis.y <= 0f) && !(moved_dis.y < Screen.height * 0.02f))
 			{
 				on_flick_up = true;
 				moved_dis = Vector2.zero;
 			}
-			else if (!(moved_dis.y >= 0f) && !(moved_dis.y > (float)Screen.height * -0.02f))
+			else if (!(moved_dis.y >= 0f) && !(moved_dis.y > Screen.height * -0.02f))
 			{
 				on_flick_down = true;
 				moved_dis = Vector2.zero;
@@ -318,38 +318,33 @@ public class player_move_script : MonoBehaviour
 				// drift left by per-frame steps.
 				if (base.transform.position.z > 4.5f)
 				{
-					float z = 6f;
 					Vector3 position = base.transform.position;
-					position.z = z;
+					position.z = 6f;
 					base.transform.position = position;
 				}
 				else if (base.transform.position.z <= 4.5f && base.transform.position.z > 1.5f)
 				{
-					float z2 = 3f;
-					Vector3 position2 = base.transform.position;
-					position2.z = z2;
-					base.transform.position = position2;
+					Vector3 position = base.transform.position;
+					position.z = 3f;
+					base.transform.position = position;
 				}
 				else if (base.transform.position.z <= 1.5f && base.transform.position.z > -1.5f)
 				{
-					float z3 = 0f;
-					Vector3 position3 = base.transform.position;
-					position3.z = z3;
-					base.transform.position = position3;
+					Vector3 position = base.transform.position;
+					position.z = 0f;
+					base.transform.position = position;
 				}
 				else if (base.transform.position.z <= -1.5f && base.transform.position.z > -4.5f)
 				{
-					float z4 = -3f;
-					Vector3 position4 = base.transform.position;
-					position4.z = z4;
-					base.transform.position = position4;
+					Vector3 position = base.transform.position;
+					position.z = -3f;
+					base.transform.position = position;
 				}
 				else if (base.transform.position.z <= -4.5f)
 				{
-					float z5 = -6f;
-					Vector3 position5 = base.transform.position;
-					position5.z = z5;
-					base.transform.position = position5;
+					Vector3 position = base.transform.position;
+					position.z = -6f;
+					base.transform.position = position;
 				}
 			}
 			else
@@ -357,35 +352,35 @@ public class player_move_script : MonoBehaviour
 				// Each frame advances by deltaTime/moving_time of the distance, so the steps add
 				// up to about moving_dist over the whole move.
 				float x = base.transform.position.x + Time.deltaTime / moving_time * moving_dist_x;
-				Vector3 position6 = base.transform.position;
-				position6.x = x;
-				base.transform.position = position6;
-				float z6 = base.transform.position.z + Time.deltaTime / moving_time * moving_dist_z;
-				Vector3 position7 = base.transform.position;
-				position7.z = z6;
-				base.transform.position = position7;
+				Vector3 position_x = base.transform.position;
+				position_x.x = x;
+				base.transform.position = position_x;
+				float z = base.transform.position.z + Time.deltaTime / moving_time * moving_dist_z;
+				Vector3 position_z = base.transform.position;
+				position_z.z = z;
+				base.transform.position = position_z;
 				if (on_parabolic != 0f)
 				{
 					// y = -k*t^2 + k*(T/2)^2 + y0. At t = ±T/2 this equals y0, so the arc starts
 					// and ends at the take-off height.
 					float y = Mathf.Pow(timer_cnt, 2f) * on_parabolic * -1f + Mathf.Pow(moving_time / 2f, 2f) * on_parabolic + tmp_y_position;
-					Vector3 position8 = base.transform.position;
-					position8.y = y;
-					base.transform.position = position8;
+					Vector3 position_y = base.transform.position;
+					position_y.y = y;
+					base.transform.position = position_y;
 				}
 				else
 				{
-					float y2 = base.transform.position.y + Time.deltaTime / moving_time * moving_dist_y;
-					Vector3 position9 = base.transform.position;
-					position9.y = y2;
-					base.transform.position = position9;
+					float y = base.transform.position.y + Time.deltaTime / moving_time * moving_dist_y;
+					Vector3 position_y = base.transform.position;
+					position_y.y = y;
+					base.transform.position = position_y;
 				}
 			}
 		}
-		else if (!moving && base.transform.transform.collider.isTrigger)
+		else if (!moving && base.transform.collider.isTrigger)
 		{
-			base.transform.transform.collider.isTrigger = false;
-			base.transform.transform.rigidbody.useGravity = true;
+			base.transform.collider.isTrigger = false;
+			base.transform.rigidbody.useGravity = true;
 			on_parabolic = 0f;
 		}
 		// The cooldown starts only after the midpoint, so its total length is half the move plus
@@ -396,10 +391,10 @@ public class player_move_script : MonoBehaviour
 		}
 		// Constant backward drift of 0.5 * action_speed units per second. It is applied every
 		// frame, even during moves.
-		float x2 = base.transform.position.x - Time.deltaTime * 0.5f * action_speed;
-		Vector3 position10 = base.transform.position;
-		position10.x = x2;
-		base.transform.position = position10;
+		float drift_x = base.transform.position.x - Time.deltaTime * 0.5f * action_speed;
+		Vector3 drift_position = base.transform.position;
+		drift_position.x = drift_x;
+		base.transform.position = drift_position;
 	}
 
 	public void OnTriggerEnter(Collider touthed)

@@ -53,9 +53,8 @@ public class title_script : MonoBehaviour {
 			//先にロゴ位置を固定
 			if(rogo_obj.transform.position.x >= 4.11f){}
 			else{
-				float target_x = 4.11f;
 				Vector3 rogo_trans = rogo_obj.transform.position;
-				rogo_trans.x = target_x;
+				rogo_trans.x = 4.11f;
 				rogo_obj.transform.position = rogo_trans;
 			}
 

@@ -23,40 +23,40 @@ public class giri_rush_script : MonoBehaviour {
 			if(this.enemy_timer < 0)
 			{
 				
-				int random_num = -4;
+				int min_cars = -4;
 				
 				
 				// More giri_count shrinks the offset, widening the pool of enemies; below 3
 				// nothing spawns.
 				if(this.giri_count < 3)
 				{
-					random_num = -4;
+					min_cars = -4;
 				}
 				else if(this.giri_count >= 3 && this.giri_count < 5)
 				{
-					random_num = -3;
+					min_cars = -3;
 				}
 				else if(this.giri_count >= 5 && this.giri_count < 8)
 				{
-					random_num = -2;
+					min_cars = -2;
 				}
 				else if(this.giri_count >= 8 && this.giri_count < 12)
 				{
-					random_num = -1;
+					min_cars = -1;
 				}
 				else if(this.giri_count >= 12)
 				{
-					random_num = 0;
+					min_cars = 0;
 				}
 				
-				if(random_num > -4 )
+				if(min_cars > -4 )
 				{
 					
 					// With offset -2 and 6 prefabs the index is 0 to 3, so later array entries
 					// unlock last.
-					int my_random_num = Random.Range(0, enemy_obj.Length+random_num);
+					int new_enemy_number = Random.Range(0, enemy_obj.Length+min_cars);
 					
-					Instantiate(enemy_obj[my_random_num],new Vector3(29,2,Random.Range(0,4)*3-6),transform.rotation);
+					Instantiate(enemy_obj[new_enemy_number],new Vector3(29,2,Random.Range(0,4)*3-6),transform.rotation);
 					
 					
 				}

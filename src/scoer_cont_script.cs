@@ -29,8 +29,8 @@ public class scoer_cont_script : MonoBehaviour
 
         // Looks the display object up by name on every call, so renaming "scor_count_text" in the
         // scene breaks scoring.
-        td_numberfont_manager script1 = (td_numberfont_manager)GameObject.Find("scor_count_text").GetComponent(typeof(td_numberfont_manager));
-        script1.number_value = scoer_number;
+        td_numberfont_manager score_display = (td_numberfont_manager)GameObject.Find("scor_count_text").GetComponent(typeof(td_numberfont_manager));
+        score_display.number_value = scoer_number;
     }
 
     public void GetCoke(int game_point)
@@ -38,8 +38,8 @@ public class scoer_cont_script : MonoBehaviour
         coke_number += 1;
         coke_counter.text = coke_number + "本";
 
-        td_numberfont_manager script2 = (td_numberfont_manager)GameObject.Find("coke_count_text").GetComponent(typeof(td_numberfont_manager));
-        script2.number_value = coke_number;
+        td_numberfont_manager coke_display = (td_numberfont_manager)GameObject.Find("coke_count_text").GetComponent(typeof(td_numberfont_manager));
+        coke_display.number_value = coke_number;
     }
 
     /// <summary>
@@ -59,8 +59,8 @@ public class scoer_cont_script : MonoBehaviour
                 for (int i = 0; i < cal; i++)
                 {
                     GameObject newLostCoke = (GameObject)Instantiate(lost_coke_obj, player_chara.transform.position + new Vector3(0, -0.7f, 0), transform.rotation);
-                    drop_coke_script script3 = (drop_coke_script)newLostCoke.GetComponent(typeof(drop_coke_script));
-                    script3.random_act = true;
+                    drop_coke_script drop_script = (drop_coke_script)newLostCoke.GetComponent(typeof(drop_coke_script));
+                    drop_script.random_act = true;
                 }
             }
             else
@@ -74,8 +74,8 @@ public class scoer_cont_script : MonoBehaviour
         }
         coke_counter.text = coke_number + "本";
 
-        td_numberfont_manager script4 = (td_numberfont_manager)GameObject.Find("coke_count_text").GetComponent(typeof(td_numberfont_manager));
-        script4.number_value = coke_number;
+        td_numberfont_manager coke_display = (td_numberfont_manager)GameObject.Find("coke_count_text").GetComponent(typeof(td_numberfont_manager));
+        coke_display.number_value = coke_number;
     }
 
 }

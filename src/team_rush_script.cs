@@ -67,9 +67,9 @@ public class team_rush_script : MonoBehaviour
                     }
                     else if (my_speed < 2.6f) //中速は各列に１台ずつ
                     {
-                        car_rush_script script1 = (car_rush_script)gameObject.GetComponent(typeof(car_rush_script));
-                        script1.mode_timer = 10;
-                        script1.rush_mode = 1;
+                        car_rush_script car_rush = (car_rush_script)gameObject.GetComponent(typeof(car_rush_script));
+                        car_rush.mode_timer = 10;
+                        car_rush.rush_mode = 1;
 
                         // Index 0 is skipped here and reserved for the last centre-lane car.
                         Instantiate(enemy_2nd_obj[Random.Range(1, enemy_2nd_obj.Length)], new Vector3(33.5f, 2, (puton_line - 1) * 3), transform.rotation);
@@ -88,9 +88,9 @@ public class team_rush_script : MonoBehaviour
                     }
                     else //高速は距離を中央にぶつける運命
                     {
-                        car_rush_script script1 = (car_rush_script)gameObject.GetComponent(typeof(car_rush_script));
-                        script1.mode_timer = 13;
-                        script1.rush_mode = 2;
+                        car_rush_script car_rush = (car_rush_script)gameObject.GetComponent(typeof(car_rush_script));
+                        car_rush.mode_timer = 13;
+                        car_rush.rush_mode = 2;
 
                         Instantiate(enemy_3rd_obj[1], new Vector3(29, 2, puton_line * 3), transform.rotation);
                         Instantiate(enemy_3rd_obj[0], new Vector3(33.5f, 2, (puton_line - 1) * 3), transform.rotation);

@@ -7,7 +7,7 @@ using Xunit;
 public class JobTests
 {
 	[Fact]
-	public void J1_splash_slides_snaps_on_one_tap_fades_and_loads_the_menu()
+	public void Splash_slides_snaps_on_one_tap_fades_and_loads_the_menu()
 	{
 		Host host = Play.Load("title");
 		host.Wait(1);
@@ -34,7 +34,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J2_first_run_writes_the_save_data_and_a_later_run_keeps_it()
+	public void First_run_writes_the_save_data_and_a_later_run_keeps_it()
 	{
 		Play.Load("title");
 		Assert.Equal(new[] { 1, 1, 1, 1, 0, 0 }, Enumerable.Range(0, 6).Select(i => PlayerPrefs.GetInt("car_" + i)));
@@ -53,7 +53,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J3_menu_taps_and_keys_move_between_the_panels()
+	public void Menu_taps_and_keys_move_between_the_panels()
 	{
 		Host host = Play.Load("main_title", "langage=UN");
 		Transform master = GameObject.Find("master").transform;
@@ -87,7 +87,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J4_the_language_switch_stores_EN_and_the_EN_pictures_and_signs_follow()
+	public void The_language_switch_stores_EN_and_the_EN_pictures_and_signs_follow()
 	{
 		Host host = Play.Load("main_title", "langage=JP");
 		host.Execute("key L");
@@ -123,7 +123,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J5_tap_04_fills_the_high_score_board()
+	public void tap_04_fills_the_high_score_board()
 	{
 		string[] prefs = Enumerable.Range(1, 10).Select(i => "heigh_score_" + i + "=" + (11 - i) * 111).ToArray();
 		Host host = Play.Load("main_title", prefs);
@@ -135,7 +135,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J6_the_car_book_shows_known_and_unknown_cars_and_the_reward()
+	public void The_car_book_shows_known_and_unknown_cars_and_the_reward()
 	{
 		Host host = Play.Load("zukan_view", "car_0=1", "car_1=1", "car_5=10");
 		Assert.Equal(Enumerable.Range(0, 32).Select(i => "encount_chek_" + i), Engine.AllObjects.Where(o => o.name.StartsWith("encount_chek_")).Select(o => o.name));
@@ -170,7 +170,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J7_the_opening_runs_in_the_event_view_until_Space_or_its_timer()
+	public void The_opening_runs_in_the_event_view_until_Space_or_its_timer()
 	{
 		Host host = Play.Load("game_playing");
 		var events = Play.Master_<event_master_script>();
@@ -201,7 +201,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J8_up_and_down_hop_one_lane_forward_but_not_while_paused()
+	public void Up_and_down_hop_one_lane_forward_but_not_while_paused()
 	{
 		Host host = Play.Playing();
 		float x = Play.Player.transform.position.x;
@@ -225,7 +225,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J9_traffic_spawns_on_the_lanes_and_moves_at_the_game_speed()
+	public void Traffic_spawns_on_the_lanes_and_moves_at_the_game_speed()
 	{
 		Host host = Play.Playing(false);
 		host.Wait(4.5f);
@@ -262,7 +262,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J10_items_and_cokes_are_picked_up_for_score_speed_and_counts()
+	public void Items_and_cokes_are_picked_up_for_score_speed_and_counts()
 	{
 		Host host = Play.Playing();
 		Vector3 at = Play.Player.transform.position + new Vector3(0, 0.516f, 0);
@@ -297,7 +297,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J11_a_middle_hit_slows_the_player_and_loses_a_flying_coke()
+	public void A_middle_hit_slows_the_player_and_loses_a_flying_coke()
 	{
 		Host host = Play.Playing();
 		var score = Play.Master_<scoer_cont_script>();
@@ -317,7 +317,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J12_a_near_miss_pays_and_the_danger_lines_warn_and_end_the_game()
+	public void A_near_miss_pays_and_the_danger_lines_warn_and_end_the_game()
 	{
 		Host host = Play.Playing();
 		Play.Spawn("enemy_1", Play.Player.transform.position + new Vector3(8, 2, 0));
@@ -347,7 +347,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J13_the_clock_and_distance_count_down_and_the_pointer_moves()
+	public void The_clock_and_distance_count_down_and_the_pointer_moves()
 	{
 		Host host = Play.Playing();
 		var speed = Play.Master_<speed_control_script>();
@@ -366,7 +366,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J14_the_goal_tallies_ranks_the_score_and_plays_the_ending()
+	public void The_goal_tallies_ranks_the_score_and_plays_the_ending()
 	{
 		string[] prefs = Enumerable.Range(1, 10).Select(i => "heigh_score_" + i + "=" + (11 - i) * 300).Append("langage=EN").ToArray();
 		Host host = Play.Playing(true, prefs);
@@ -401,7 +401,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J15_time_out_shows_game_over_and_returns_to_the_menu()
+	public void Time_out_shows_game_over_and_returns_to_the_menu()
 	{
 		Host host = Play.Playing();
 		Play.Master_<speed_control_script>().time_value_float = 0.3f;
@@ -417,7 +417,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J16_the_pause_menu_stops_time_resumes_after_its_frames_and_quits()
+	public void The_pause_menu_stops_time_resumes_after_its_frames_and_quits()
 	{
 		Host host = Play.Playing();
 		Assert.Equal(90, Play.Position("pose_button").y);
@@ -453,7 +453,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J17_a_car_met_at_the_sensor_is_stored_as_new()
+	public void A_car_met_at_the_sensor_is_stored_as_new()
 	{
 		Host host = Play.Playing();
 		Play.Spawn("enemy_5", new Vector3(8, 2, 0));
@@ -463,7 +463,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J18_sprite_clips_step_loop_hand_on_blink_and_pause_their_sound()
+	public void Sprite_clips_step_loop_hand_on_blink_and_pause_their_sound()
 	{
 		Host host = Play.Load("game_playing");
 		GameObject walk = Host.FindAny("player_chara/ev_clip_wark");
@@ -508,7 +508,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J19_number_displays_draw_the_value_right_aligned_with_blank_cells()
+	public void Number_displays_draw_the_value_right_aligned_with_blank_cells()
 	{
 		Host host = Play.Load("main_title", "heigh_score_1=807");
 		Engine.LoadLevel("main_title");
@@ -529,7 +529,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J20_scrolling_textures_move_by_their_rate_and_reset_at_one()
+	public void Scrolling_textures_move_by_their_rate_and_reset_at_one()
 	{
 		Host host = Play.Load("game_playing");
 		GameObject road = Host.FindAny("road");
@@ -540,7 +540,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J21_small_behaviours_slide_expire_pop_pitch_and_start_the_game()
+	public void Small_behaviours_slide_expire_pop_pitch_and_start_the_game()
 	{
 		Host host = Play.Playing();
 		GameObject sign = Play.Clones("start_sign").Single();

@@ -18,7 +18,7 @@ public class save_deta_script : MonoBehaviour
 		// car_0 marks that save data exists, so defaults are written only on first run and are
 		// never reset afterwards.
 		bool has_save = PlayerPrefs.HasKey("car_0");
-		if ((!has_save))
+		if (!has_save)
 		{
 			for (int i = 0; i < max_car_number; i++)
 			{

@@ -194,8 +194,8 @@ void Update () {
 				}
 
 
-					// A number with more characters than max_digits indexes view_digits past its
-					// end.
+					// A number with more characters than max_digits shows only its last max_digits
+					// characters.
 					cnt++;
 
 
